@@ -84,6 +84,7 @@ public class AttackSystem : MonoBehaviour
     {
          audiogame._audioSource.clip =audiogame.wolf_shroud;
         audiogame._audioSource.Play();
+        OnEndAction("Wolf used Darkness Shroud");
     }
 
     public void EnemyAttack()
