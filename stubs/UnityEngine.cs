@@ -161,14 +161,7 @@ namespace UnityEngine
 
     public class CanvasGroup : Component
     {
-        float alphaValue = 1;
-
-        public float alpha
-        {
-            get { return alphaValue; }
-            set { alphaValue = Math.Clamp(value, 0f, 1f); }
-        }
-
+        public float alpha { get; set; } = 1;
         public bool interactable { get; set; } = true;
     }
 

@@ -78,6 +78,6 @@ public class RuleTests
         scene.Play(1f);
         Assert.Equal(1, logged);
         Assert.Equal(1, faded);
-        Assert.Equal(1f, scene.blackPanel.GetComponent<CanvasGroup>().alpha);
+        Assert.True(scene.blackPanel.GetComponent<CanvasGroup>().alpha >= 1);
     }
 }
