@@ -45,13 +45,13 @@ public class Program
         Application.quitting += () => quit = true;
         Program host = new Program(new SceneBuilder());
         string line;
-        while (!quit && (line = Console.ReadLine()) != null)
+        while (!quit && (line = Console.ReadLine()?.Trim()) != null)
         {
             if (Console.IsInputRedirected)
             {
-                Console.WriteLine("> " + line.Trim());
+                Console.WriteLine("> " + line);
             }
-            host.Type(line.Trim());
+            host.Type(line);
         }
     }
 }

@@ -253,7 +253,6 @@ public class SceneBuilder
     static StatsObject Stats(string name, int health, int armor, int damage, int speed)
     {
         StatsObject stats = ScriptableObject.CreateInstance<StatsObject>();
-        stats.name = name;
         stats.picture = new Sprite { name = name };
         stats.health = health;
         stats.armor = armor;

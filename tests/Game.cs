@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // The scripts share static instances: one scene at a time
@@ -10,6 +11,7 @@ public class Game
 {
     public readonly SceneBuilder scene = new SceneBuilder();
     Program host;
+    public string lastOutput;
 
     public Game(int enemyHealth, int enemyArmor, int enemyDamage, int enemySpeed)
     {
@@ -39,8 +41,6 @@ public class Game
         return game;
     }
 
-    public string lastOutput;
-
     public void SetEnemy(int health, int armor, int damage, int speed)
     {
         StatsObject enemy = scene.enemies[0];
@@ -53,6 +53,11 @@ public class Game
     public string Type(string line)
     {
         return Capture(() => host.Type(line));
+    }
+
+    public static int Count(string output, string line)
+    {
+        return output.Split('\n').Count(l => l == line);
     }
 
     static string Capture(Action action)

@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // One test a job of ../shared/jobs.md, played as the start plays it
 public class JobTests
 {
-    static int Count(string output, string line)
-    {
-        return output.Split('\n').Count(l => l.TrimEnd() == line);
-    }
-
     [Fact]
     public void StartShowsTheMenuOnly()
     {
@@ -106,7 +100,7 @@ public class JobTests
         int action = output.IndexOf("log: Knight attacked the enemy with Shield Bash");
         int attack = output.IndexOf("log: Enemy attacked you");
         Assert.True(action >= 0 && attack > action);
-        Assert.Equal(1, Count(output, "log: Enemy attacked you"));
+        Assert.Equal(1, Game.Count(output, "log: Enemy attacked you"));
         Assert.Contains("player health: 93 / 100", output);
         Assert.Contains("panels: GamePlay, Powers\npowers: heroic strike, shield bash, divine blessing, holy strength\n", output);
     }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -38,8 +37,8 @@ public class RuleTests
     public void FirstTurnSwapsThenSpeedDecidesThenTheyAlternate()
     {
         Game game = Game.Combat(60, 0, 0, 100);
-        Assert.Equal(2, game.Type("shield bash").Split('\n').Count(l => l == "log: Enemy attacked you"));
-        Assert.Equal(1, game.Type("shield bash").Split('\n').Count(l => l == "log: Enemy attacked you"));
+        Assert.Equal(2, Game.Count(game.Type("shield bash"), "log: Enemy attacked you"));
+        Assert.Equal(1, Game.Count(game.Type("shield bash"), "log: Enemy attacked you"));
     }
 
     [Fact]
