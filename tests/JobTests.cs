@@ -157,6 +157,7 @@ public class JobTests
         string output = game.Type("play");
         Assert.Contains("player picture: Knight\nplayer health: 100 / 100", output);
         Assert.Contains("player armor: 10 white", output);
+        Assert.Contains("enemy health: 100 / 100", output);
     }
 
     [Fact]

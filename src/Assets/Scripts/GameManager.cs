@@ -58,6 +58,7 @@ public class GameManager : MonoBehaviour
             goGamePlay.SetActive(true);
             CopyStatsObject(originWolf,currentWolf);
             CopyStatsObject(originKnight,currentKnight);
+            numCombat = 0;
             StartCombat(); 
 
             blackPanel.StartFade(1.6f,false);
