@@ -9,7 +9,7 @@ public class AttackSystem : MonoBehaviour
     [SerializeField] GameObject goActionLog; 
     [SerializeField] StatsEntity statsPlayer; 
     [SerializeField] StatsEntity statsEnemy;
-    bool completedRount = false;
+    bool completedRound = false;
 
     [SerializeField] AudioManager audiogame;
     
@@ -100,16 +100,16 @@ public class AttackSystem : MonoBehaviour
     public void ResetScript()
     {
         playerTurn = true;
-        completedRount = false;
+        completedRound = false;
     }
 
     public void HasTurn()
     {
         //Para el primer turno solo cambia 
-        if(!completedRount)
+        if(!completedRound)
         {
             playerTurn = !playerTurn;
-            completedRount = true;
+            completedRound = true;
             return;
         }
 
@@ -125,7 +125,7 @@ public class AttackSystem : MonoBehaviour
         else
             playerTurn = false; 
 
-        completedRount = false; 
+        completedRound = false; 
     }
 
     
