@@ -24,7 +24,7 @@ public class HealthBarDisplay : MonoBehaviour
     public void SetAmount(int _amount)
     {
         txtAmount.text = _amount.ToString() + " / " + originAmount.ToString();
-        animAmount = (float)_amount / (float)originAmount;
+        animAmount = (float)_amount / originAmount;
         if (animAmount != imgFill.fillAmount)
         {
             curar =false;
