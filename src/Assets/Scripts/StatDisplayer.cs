@@ -15,21 +15,21 @@ public class StatDisplayer : MonoBehaviour
 
     public void SetAmount(int _amount)
     {
-        Color originColor = Color.white;
+        Color amountColor = Color.white;
 
         if(originAmount != _amount)
         {
             if(originAmount < _amount)
             {
-                originColor = Color.green;
+                amountColor = Color.green;
             }
             else
             {
-                originColor = Color.red;
+                amountColor = Color.red;
             }
         }
 
-        txtAmount.color = originColor;
+        txtAmount.color = amountColor;
         txtAmount.text = _amount.ToString();
 
     } 
