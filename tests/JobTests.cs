@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// One test a job of ../shared/jobs.md, played as the start plays it
+// One test a job the game sets out to do, played as the start plays it
 public class JobTests
 {
     [Fact]
